@@ -1,0 +1,17 @@
+using Melmedex.ParameterManager;
+using Melmedex.ProjectSchematic;
+using Xunit;
+
+namespace Melmedex.Addins.Infrastructure.UnitTestUtilities.Tests
+{
+    public class CoreAddinUnitTestInitializerTests : CoreAddinUnitTestInitializer
+    {
+        [Fact]
+        public void StartsWithTheProjectResetHoldingBothAddins()
+        {
+            Assert.Collection(CurrentContext.ProjectAddins,
+                addin => Assert.IsType<ProjectSchematicAddin>(addin),
+                addin => Assert.IsType<ParameterManagerAddin>(addin));
+        }
+    }
+}
