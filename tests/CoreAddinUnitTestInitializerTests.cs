@@ -4,6 +4,9 @@ using Xunit;
 
 namespace Melmedex.Addins.Infrastructure.UnitTestUtilities.Tests
 {
+    /// <summary>
+    /// Derives from the addin test base, as an addin's test class does.
+    /// </summary>
     public class CoreAddinUnitTestInitializerTests : CoreAddinUnitTestInitializer
     {
         [Fact]

@@ -5,6 +5,9 @@ using Xunit;
 
 namespace Melmedex.Addins.Infrastructure.UnitTestUtilities.Tests
 {
+    /// <summary>
+    /// Runs givens, whens and thens through World; the test types record which instances started and were disposed.
+    /// </summary>
     public class WorldTests
     {
         private static readonly List<object> Started = new List<object>();
